@@ -38,7 +38,7 @@ namespace CSSample
         private static extern uint SetMonitorBrightness(uint Device, uint NewBrightness);
 
         [DllImport("DDCHelperLT.dll")]
-        private static extern uint GetEDIDOption(uint Device, uint OptionIndex, StringBuilder buffer, uint MaxLen);
+        private unsafe static extern uint GetEDIDOption(void* EDID, uint OptionIndex, StringBuilder buffer, uint MaxLen);
 
         private const int TECHNOLOGY_MASKCRT = 1;
         private const int TECHNOLOGY_GRILLCRT = 2;
@@ -119,7 +119,7 @@ namespace CSSample
                 {
                     ReadEDID(Displays[MyDisplayCount], ptr);
                     sb = new StringBuilder(128);
-                    GetEDIDOption((uint)ptr, EDID_MONITORNAME, sb, 128);
+                    GetEDIDOption(ptr, EDID_MONITORNAME, sb, 128);
                     Name = sb.ToString();
                 }
                 cbMonitors.Items.Add(Name);
@@ -132,7 +132,7 @@ namespace CSSample
                     {
                         ReadEDID(Displays[MyDisplayCount], ptr);
                         sb = new StringBuilder(128);
-                        GetEDIDOption((uint)ptr, EDID_MONITORNAME, sb, 128);
+                        GetEDIDOption(ptr, EDID_MONITORNAME, sb, 128);
                         Name = sb.ToString();
                     }
                     cbMonitors.Items.Add(Name);
@@ -190,7 +190,7 @@ namespace CSSample
                     sb.Append(b);
                     sb.Append(' ');
                 }
-                lbEDID.Items.Add(sb);
+                lbEDID.Items.Add(sb.ToString());
                 sb.Length = 0;
             }
         }
