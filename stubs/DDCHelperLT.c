@@ -77,9 +77,7 @@ unsigned int InitDDCHelper(void)
     {
         line[strcspn(line, "\r\n")] = '\0';
         if (strcmp(line, "monitor") == 0)
-        {
             m = MonitorCount < MAX_MONITORS ? &Monitors[MonitorCount++] : NULL;
-        }
         else if (m == NULL || line[0] == '#')
             continue;
         else if (strncmp(line, "edid ", 5) == 0)
@@ -133,9 +131,10 @@ unsigned int GetEDIDOption(const unsigned char *EDID, unsigned int OptionIndex, 
 {
     static const unsigned char header[8] = {0x00, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x00};
 
-    if (buffer != NULL && MaxLen > 0)
-        buffer[0] = '\0';
-    if (OptionIndex != EDID_MONITORNAME || EDID == NULL || buffer == NULL || MaxLen == 0)
+    if (MaxLen == 0)
+        return 1;
+    buffer[0] = '\0';
+    if (OptionIndex != EDID_MONITORNAME)
         return 1;
     if (memcmp(EDID, header, sizeof(header)) != 0)
         return 1;
@@ -171,7 +170,7 @@ unsigned int GetMonitorCapabilitesStr(unsigned int Device, char *buffer, unsigne
 {
     Monitor *m = FindMonitor(Device);
     const char *caps;
-    if (m == NULL || buffer == NULL)
+    if (m == NULL)
         return 1;
     caps = m->capabilities != NULL ? m->capabilities : "";
     if (strlen(caps) + 1 > MaxLen)

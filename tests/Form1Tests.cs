@@ -99,8 +99,7 @@ namespace CSSample.Tests
                     if (open == form)
                         continue;
                     // Under Mono the box's text is kept in the private field msgbox_text.
-                    FieldInfo field = open.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    Text = field != null ? (string)field.GetValue(open) : open.Text;
+                    Text = (string)open.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(open);
                     timer.Stop();
                     open.Close();
                 }
