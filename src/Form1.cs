@@ -72,7 +72,8 @@ namespace CSSample
 
         /// <summary>
         /// Monitor handles in enumeration order. Index i here matches item i in cbMonitors, so the
-        /// two lists must be filled together. There is room for ten entries.
+        /// two lists must be filled together. There is room for ten entries at first, and the array
+        /// doubles when the enumeration fills it.
         /// </summary>
         private uint[] Displays = new uint[10];
         private uint MyDisplayCount;
@@ -137,6 +138,9 @@ namespace CSSample
                     }
                     cbMonitors.Items.Add(Name);
                     MyDisplayCount++;
+                    // The next EnumGetNext writes to Displays[MyDisplayCount], so a full array grows first.
+                    if (MyDisplayCount == Displays.Length)
+                        Array.Resize(ref Displays, Displays.Length * 2);
                 }
                 cbMonitors.SelectedIndex = 0;
                 DumpEDID(Displays[0]);
