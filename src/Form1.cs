@@ -138,7 +138,8 @@ namespace CSSample
                     }
                     cbMonitors.Items.Add(Name);
                     MyDisplayCount++;
-                    // The next EnumGetNext writes to Displays[MyDisplayCount], so a full array grows first.
+                    // The next EnumGetNext writes to Displays[MyDisplayCount], so a full array
+                    // grows first.
                     if (MyDisplayCount == Displays.Length)
                         Array.Resize(ref Displays, Displays.Length * 2);
                 }
