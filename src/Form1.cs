@@ -170,7 +170,6 @@ namespace CSSample
             char[] NumberChars = new char[] {'0', '1', '2', '3', '4', '5', '6', '7',
                                              '8', '9', 'A', 'B', 'C', 'D', 'E', 'F'};
             StringBuilder sb = new StringBuilder(100);
-            char b;
             string EDID;
 
             EDID = ReadStringEDID(Display);
@@ -180,19 +179,15 @@ namespace CSSample
             // 112, i >> 4 = 7 and i & 0xF = 0, giving "70".
             for (int i = 0; i < 128; i += 16)
             {
-                b = NumberChars[i >> 4];
-                sb.Append(b);
-                b = NumberChars[i & 0xF];
-                sb.Append(b);
+                sb.Append(NumberChars[i >> 4]);
+                sb.Append(NumberChars[i & 0xF]);
                 sb.Append(": ");
                 for (int j = 0; j < 16; j++)
                 {
                     // Each byte is split into two nibbles. For 0xA5 (165), 165 >> 4 = 10 gives 'A'
                     // and 165 & 0xF = 5 gives '5'.
-                    b = NumberChars[EDID[i + j] >> 4];
-                    sb.Append(b);
-                    b = NumberChars[EDID[i + j] & 0xF];
-                    sb.Append(b);
+                    sb.Append(NumberChars[EDID[i + j] >> 4]);
+                    sb.Append(NumberChars[EDID[i + j] & 0xF]);
                     sb.Append(' ');
                 }
                 lbEDID.Items.Add(sb.ToString());
