@@ -217,8 +217,7 @@ namespace CSSample
             if (!int.TryParse(edBright.Text, out value))
                 return;
             // A negative entry wraps when cast, so -1 becomes 4294967295.
-            uint Bright = (uint)value;
-            SetMonitorBrightness(Displays[selIdx], Bright);
+            SetMonitorBrightness(Displays[selIdx], (uint)value);
         }
 
         private void bkGetCapabilities_Click(object sender, EventArgs e)
